@@ -452,16 +452,16 @@ namespace BrabeFen
             // filled segment and after the last one, using the same left-end/right-start pairing.
             filledSegments.Insert(0, new KeyValuePair<float, float>(lowboundary, lowboundary));
             filledSegments.Add(new KeyValuePair<float, float>(highboundary, highboundary));
-            var previousHigh = 0F;
+            var previousHigh = lowboundary;
 
             for (var index = 0; index < filledSegments.Count - 1; index++)
             {
                 var leftPoint = filledSegments[index].Value;
-                // A segment ending before the last gap's end was already covered by an earlier,
-                // wider segment. previousHigh starts at 0, so with a negative lowboundary a gap
-                // can still start below zero.
-                if (leftPoint < previousHigh) continue;
-                if (leftPoint < lowboundary) leftPoint = lowboundary;
+                // A segment ending below the highest end reached so far lies inside an earlier,
+                // wider segment, so the next gap can only start at that highest end. previousHigh
+                // starts at lowboundary, so no gap starts below the boundary.
+                if (leftPoint < previousHigh) leftPoint = previousHigh;
+                previousHigh = leftPoint;
                 var rightPoint = filledSegments[index + 1].Key;
                 if (rightPoint > highboundary) rightPoint = highboundary;
                 // Overlapping segments give a right start before the left end, which means there
@@ -474,7 +474,6 @@ namespace BrabeFen
                 // For example, filled (2,5) and (8,9) within 0..10 give gaps (0,2), (5,8) and
                 // (9,10).
                 var gap = new KeyValuePair<float, float>(leftPoint, leftPoint + segmentWidth);
-                previousHigh = gap.Value;
                 results.Add(gap);
 
             }

@@ -59,10 +59,11 @@ namespace BrabeFen {
             string rvVal = Inf.Replace("\"", "");
             Regex r = new Regex(@"\d+[-]");
             var nh = new NumHelper();
-            // Input that already reads as a positive number, such as "12.5", is spoken as-is with
-            // " inches" appended. Only fraction forms are spelled out below.
+            // Input that reads as a positive number once the inch mark is stripped, such as "12.5"
+            // or 3", is spoken as that number with " inches" appended. Only fraction forms are
+            // spelled out below.
             double g = nh.EnsureDoubleOrZero(rvVal, 4);
-            if (g > 0) return Inf + " inches";
+            if (g > 0) return rvVal + " inches";
             string whole = r.Match(Inf).Groups[0].Value.Replace("-", "").Trim();
             if (whole.Length == 0)
             {
