@@ -84,12 +84,12 @@ namespace BrabeFen
         public double AngledWidth(double angle, double itemwidth)
         {
             if (angle == 0) return itemwidth;
-            if (angle <= -90) return itemwidth;
+            if (angle <= -90 || angle >= 90) return itemwidth;
             double result;
             double angleRad = angle * Math.PI / 180;
             // Dividing by the cosine of the angle gives the width measured along an angled cut.
-            // Width 10 at 60 degrees gives 20. Exactly 0, or -90 and below, return the width
-            // unchanged so the cosine near zero is avoided.
+            // Width 10 at 60 degrees gives 20. Exactly 0, or -90 and below, or 90 and above,
+            // return the width unchanged so the cosine near zero is avoided.
             double sine = Convert.ToDouble(Math.Cos(angleRad));
             result = itemwidth / sine;
             return result;

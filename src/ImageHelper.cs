@@ -12,9 +12,10 @@ namespace BrabeFen
         /// </summary>
         public Image ResizeBitmap(Image imgToResize, Size size)
         {
+            Bitmap b = null;
             try
             {
-                var b = new Bitmap(size.Width, size.Height);
+                b = new Bitmap(size.Width, size.Height);
                 using (var g = Graphics.FromImage(b))
                 {
                     g.InterpolationMode = InterpolationMode.HighQualityBicubic;
@@ -26,7 +27,7 @@ namespace BrabeFen
             }
             catch
             {
-
+                b?.Dispose();
                 Console.WriteLine("Image could not be resized");
                 return imgToResize;
             }

@@ -241,13 +241,15 @@ namespace BrabeFen
         }
 
         /// <summary>
-        /// Truncates rather than rounds: 3.14159 with 2 gives 3.14. Text without a '.' (whole
-        /// numbers, or exponent form such as 1E-05) comes back unchanged.
+        /// Truncates rather than rounds: 3.14159 with 2 gives 3.14. Exponent form, such as
+        /// 1.5E-05, is written out in full first, so 1.5E-05 with 2 gives 0. Whole numbers come
+        /// back unchanged.
         /// </summary>
         public double CutMyDoubleByDecimalLength(double MyDouble, int DecCutoff)
         {
             var MyConverter = new System.ComponentModel.StringConverter();
             var MyStringNumber = MyDouble.ToString("R");
+            if (MyStringNumber.Contains("E")) MyStringNumber = MyDouble.ToString("F99");
             var MyParts = MyStringNumber.Split('.');
             if (MyParts.Length == 2)
             {
@@ -267,12 +269,14 @@ namespace BrabeFen
         }
 
         /// <summary>
-        /// Counts digits in the shortest round-trip text, so 2.50 reports 1.
+        /// Counts digits in the shortest round-trip text, so 2.50 reports 1. Exponent form is
+        /// written out in full first, so 1.5E-05 reports 6.
         /// </summary>
         public int GetDecimalCount(double val)
         {
             var result = 0;
             var strVal = val.ToString();
+            if (strVal.Contains("E")) strVal = val.ToString("F99").TrimEnd('0');
             var parts = strVal.Split('.');
             if (parts.Length == 2)
             {

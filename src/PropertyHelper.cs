@@ -71,7 +71,7 @@ namespace BrabeFen
             }
             else if (propType == typeof(string))
             {
-                val = val.ToString();
+                val = val?.ToString();
             }
 
             // Lookup and conversion sit outside the try, so an unknown name or an unconvertible
@@ -88,8 +88,8 @@ namespace BrabeFen
         public void ReplaceInPropValue(object src, string propName, string string2replace, string replaceWith)
         {
             var propVal = src.GetType().GetProperty(propName).GetValue(src, null);
-            // Only string values are rewritten; other property types are left untouched.
-            if (propVal.GetType() != typeof(string)) return;
+            // Only string values are rewritten; null and other property types are left untouched.
+            if (!(propVal is string)) return;
             var strprop = propVal.ToString();
             var s = strprop.Replace(string2replace, replaceWith);
             src.GetType().GetProperty(propName).SetValue(src, s);

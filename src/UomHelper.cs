@@ -38,7 +38,7 @@ namespace BrabeFen {
 					strVal = strVal.Replace(" cm", " Centimeters");
                     return strVal;
                 case "Meters":
-					strVal = strVal.Replace(" M", " Meters");
+					strVal = strVal.Replace(" M", " Meters").Replace(" cm", " Centimeters");
                     return strVal;
                 default:
                     return strVal;
@@ -67,8 +67,9 @@ namespace BrabeFen {
             string whole = r.Match(Inf).Groups[0].Value.Replace("-", "").Trim();
             if (whole.Length == 0)
             {
-                r = new Regex(@"\d+\s");
-                whole = r.Match(Inf).Groups[0].Value.Replace(" ", "").Trim();
+                // Whole inches stand before a space or, with no fraction, before the inch mark.
+                r = new Regex(@"(?<![/\d])\d+[\s\""]");
+                whole = r.Match(Inf).Groups[0].Value.Replace(" ", "").Replace("\"", "").Trim();
             }
 
             r = new Regex(@"\d+[/]");
@@ -88,7 +89,7 @@ namespace BrabeFen {
                 {
                         // Halves are always "half", even when num is not 1. Quarters take a
                         // plural, and other denominators get a "th" or "ths" suffix on the spelled
-                        // number.
+                        // number, which drops the last t of "eight", so 8 gives "eighth".
                         case "2":
                             denstr = " half ";
                             break;
@@ -106,11 +107,11 @@ namespace BrabeFen {
                         default:
                             if (num == "1")
                             {
-                                denstr = densp + "th";
+                                denstr = densp.TrimEnd('t') + "th";
                             }
                             else
                             {
-                                denstr = densp + "ths";
+                                denstr = densp.TrimEnd('t') + "ths";
                             }
                             break;
                 }
@@ -125,7 +126,7 @@ namespace BrabeFen {
             if (wholestr.Length == 0 && rest.Length == 0) {
                 wholestr = "zero";
             }
-            rvVal = wholestr + (rest.Length > 0  && wholestr.Length > 0 ? " and " + rest : "") + " inches";
+            rvVal = wholestr + (rest.Length > 0  && wholestr.Length > 0 ? " and " : "") + rest + " inches";
 
             return rvVal;
         }
@@ -196,9 +197,9 @@ namespace BrabeFen {
             // The cast truncates rather than rounds. Dec2Inf has already rounded the value to a
             // multiple of 1/denominator.
             int numerator = (int)(decpart * denominator);
-            // Halves numerator and denominator while the numerator is even, so the fraction is
+            // Halves numerator and denominator while both are even, so a power-of-two fraction is
             // reduced to lowest terms. With denominator 16, 0.75 gives 12/16, then 6/8, then 3/4.
-            while (numerator % 2 == 0 && numerator != 0) {
+            while (numerator % 2 == 0 && denominator % 2 == 0 && numerator != 0) {
                 numerator = numerator / 2;
                 denominator = denominator / 2;
             }
@@ -209,6 +210,9 @@ namespace BrabeFen {
             // Zero gives an empty string. The inch remainder is formatted by Dec2Inf with its
             // default settings, so it is rounded to the same denominator.
             if (decInches == 0) return "";
+            // Snapping to the nearest 1/denominator first lets an inch remainder that rounds up to
+            // 12 carry into the feet.
+            decInches = new NumHelper().Round2NearestFracInch(decInches, denominator);
             double wholeFeet = decInches / 12.0;
             int numberOfFeet = (int) wholeFeet;
             double remainingInches = (wholeFeet - numberOfFeet) * 12;
@@ -233,11 +237,15 @@ namespace BrabeFen {
             double rest = inDec - x;
             double sixteenth = Math.Round(rest * 16);
             int s = (int)sixteenth;
-            // A remainder that rounds up to 16/16 carries into the inches, so the sixteenths field
-            // stays between 0 and 15.
+            // A remainder that rounds up to 16/16 carries into the inches, and 12 inches into the
+            // feet, so the sixteenths field stays between 0 and 15 and the inches between 0 and 11.
             if (s == 16) {
                 x = x + 1;
                 s = 0;
+            }
+            if (x == 12) {
+                ft = ft + 1;
+                x = 0;
             }
             string retVal = ft.ToString("00") + "-" + x.ToString("00") + "-" + s.ToString("00");
             return retVal;

@@ -35,6 +35,7 @@ namespace BrabeFen.Tests
         {
             Assert.Equal(20, geometry.AngledWidth(60, 10), 9);
             Assert.Equal(10, geometry.AngledWidth(-90, 10));
+            Assert.Equal(10, geometry.AngledWidth(90, 10));
             Assert.Equal(10, geometry.ShortPointOffset(-45, 10), 9);
             Assert.Equal(0, geometry.ShortPointOffset(90, 10));
         }

@@ -79,7 +79,9 @@ namespace BrabeFen.Tests
             Assert.Equal(2.3125, num.Round2NearestFracInch(2.30, 16));
             Assert.Equal(2, num.Round2NearestFracInch(2.30, 0));
             Assert.Equal(3.14, num.CutMyDoubleByDecimalLength(3.14159, 2));
+            Assert.Equal(0, num.CutMyDoubleByDecimalLength(1.23456E-05, 2));
             Assert.Equal(1, num.GetDecimalCount(2.50));
+            Assert.Equal(6, num.GetDecimalCount(1.5E-05));
         }
 
         [Fact]
@@ -114,6 +116,9 @@ namespace BrabeFen.Tests
             Assert.Throws<NullReferenceException>(() => property.SetPropValue(board, "Missing", 1));
             property.ReplaceInPropValue(board, "Name", "1", "x");
             Assert.Equal("x2", board.Name);
+            property.SetPropValue(board, "Name", null);
+            property.ReplaceInPropValue(board, "Name", "1", "x");
+            Assert.Null(board.Name);
             Assert.Equal(new[] { "Name", "Count", "Pieces", "Length", "Label" }, property.GetPropertyNames(typeof(Board)));
             Assert.Equal(new[] { "Name", "Label" }, property.GetProperties(board, typeof(string), false).Select(p => p.Name));
             Assert.Equal(3, property.GetProperties(board, typeof(string), true).Count);

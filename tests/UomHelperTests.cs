@@ -47,6 +47,7 @@ namespace BrabeFen.Tests
             Assert.Equal("3/4", uom.Dec2Frac(0.75, 16));
             Assert.Equal("", uom.Dec2Frac(0, 16));
             Assert.Equal("25/50", uom.Dec2Frac(0.5, 0));
+            Assert.Equal("2/25", uom.Dec2Frac(0.08, 0));
             Assert.Equal("", uom.Dec2Fif(0, 16));
         }
 
@@ -84,6 +85,8 @@ namespace BrabeFen.Tests
             var fif = uom.Dec2UserUnits(63.5, Fif);
             Assert.Equal("five feet three and one  half  inches", uom.UserUnits2SpokenWords(Fif, fif));
             Assert.Equal("3 inches", uom.UserUnits2SpokenWords(Inf, uom.Dec2UserUnits(3, Inf)));
+            Assert.Equal("five feet three inches", uom.UserUnits2SpokenWords(Fif, uom.Dec2UserUnits(63, Fif)));
+            Assert.Equal("one  half  inches", uom.UserUnits2SpokenWords(Inf, uom.Dec2UserUnits(0.5, Inf, true, false)));
         }
 
         [Fact]
