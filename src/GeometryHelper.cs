@@ -16,7 +16,7 @@ namespace BrabeFen
             {
                 get
                 {
-                    double length = (double)Math.Sqrt(Math.Pow((double)(this.PointB.Value - this.PointA.Value), 2) + Math.Pow((double)(this.PointB.Key - this.PointA.Key), 2));
+                    double length = Math.Sqrt(Math.Pow(this.PointB.Value - this.PointA.Value, 2) + Math.Pow(this.PointB.Key - this.PointA.Key, 2));
                     return length;
                 }
 
@@ -90,8 +90,8 @@ namespace BrabeFen
             // Dividing by the cosine of the angle gives the width measured along an angled cut.
             // Width 10 at 60 degrees gives 20. Exactly 0, or -90 and below, or 90 and above,
             // return the width unchanged so the cosine near zero is avoided.
-            double sine = Convert.ToDouble(Math.Cos(angleRad));
-            result = itemwidth / sine;
+            double cosine = Math.Cos(angleRad);
+            result = itemwidth / cosine;
             return result;
         }
         
@@ -142,7 +142,7 @@ namespace BrabeFen
             // of throwing.
             double slopeD = rise / run;
             slopeD = Math.Round(slopeD, 4);
-            var slopeF = ((float)slopeD);
+            var slopeF = (float)slopeD;
             // The slope is rounded to four places and then scaled by 100, so it is a percentage.
             // Rise 1 over run 2 gives 50. Slope2Degrees divides by 100 to undo this.
             return slopeF * 100;
@@ -164,8 +164,8 @@ namespace BrabeFen
             float angleRadians = (float)angle * 0.017453292f;
             float cosTheta = (float)Math.Cos(angleRadians);
             float sinTheta = (float)Math.Sin(angleRadians);
-            float newX = (float)((cosTheta * (point.Key - center.Key)) - (sinTheta * (point.Value - center.Value)) + center.Key);
-            float newY = (float)((sinTheta * (point.Key - center.Key)) + (cosTheta * (point.Value - center.Value)) + center.Value);
+            float newX = (cosTheta * (point.Key - center.Key)) - (sinTheta * (point.Value - center.Value)) + center.Key;
+            float newY = (sinTheta * (point.Key - center.Key)) + (cosTheta * (point.Value - center.Value)) + center.Value;
             var rotated = new KeyValuePair<float, float>(newX, newY);
             return rotated;
         
@@ -259,8 +259,8 @@ namespace BrabeFen
             {
                 foreach (var pointfB in pointFsSub)
                 {
-                    if (Math.Round((double)pointfA.Key, decimalplace) == Math.Round(pointfB.Key, decimalplace) &&
-                        Math.Round((double)pointfA.Value, decimalplace) == Math.Round((double)pointfB.Value, decimalplace))
+                    if (Math.Round(pointfA.Key, decimalplace) == Math.Round(pointfB.Key, decimalplace) &&
+                        Math.Round(pointfA.Value, decimalplace) == Math.Round(pointfB.Value, decimalplace))
                     {
                         pointFsC.Add(pointfB);
                         pointFsSub.Remove(pointfB);
@@ -274,8 +274,8 @@ namespace BrabeFen
             // otherwise the result is false.
             for (var index = 0; index < pointFs_A.Count; index++)
             {
-                if (Math.Round((double)pointFs_A[index].Key, decimalplace) != Math.Round((double)pointFsC[index].Key, decimalplace)) return false;
-                if (Math.Round((double)pointFs_A[index].Value, decimalplace) != Math.Round((double)pointFsC[index].Value, decimalplace)) return false;
+                if (Math.Round(pointFs_A[index].Key, decimalplace) != Math.Round(pointFsC[index].Key, decimalplace)) return false;
+                if (Math.Round(pointFs_A[index].Value, decimalplace) != Math.Round(pointFsC[index].Value, decimalplace)) return false;
             }
             // This assignment only changes the local parameter, so the caller's list is not
             // affected.
@@ -360,8 +360,8 @@ namespace BrabeFen
         }
         public bool AreSidesParallel(PolygonSide polygonSide1, PolygonSide polygonSide2)
         {
-            var slope1 = GetSlope(new KeyValuePair<float, float>(polygonSide1.PointA.Key, polygonSide1.PointA.Value), new KeyValuePair<float, float>(polygonSide1.PointB.Key, polygonSide1.PointB.Value));
-            var slope2 = GetSlope(new KeyValuePair<float, float>(polygonSide2.PointA.Key, polygonSide2.PointA.Value), new KeyValuePair<float, float>(polygonSide2.PointB.Key, polygonSide2.PointB.Value));
+            var slope1 = GetSlope(polygonSide1.PointA, polygonSide1.PointB);
+            var slope2 = GetSlope(polygonSide2.PointA, polygonSide2.PointB);
             // Equal rounded percentage slopes count as parallel. Two vertical sides can both give
             // NaN, and those never compare equal.
             var result = slope1 == slope2;
@@ -390,7 +390,7 @@ namespace BrabeFen
         {
             var isOnLine = this.PointIsOnLine(line1PointA, line1PointB, line2PointA);
             if (!isOnLine) return false;
-            isOnLine = isOnLine = this.PointIsOnLine(line1PointA, line1PointB, line2PointB);
+            isOnLine = this.PointIsOnLine(line1PointA, line1PointB, line2PointB);
             if (!isOnLine) return false;
             return true;
         }
