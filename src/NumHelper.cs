@@ -247,7 +247,6 @@ namespace BrabeFen
         /// </summary>
         public double CutMyDoubleByDecimalLength(double MyDouble, int DecCutoff)
         {
-            var MyConverter = new System.ComponentModel.StringConverter();
             var MyStringNumber = MyDouble.ToString("R");
             if (MyStringNumber.Contains("E")) MyStringNumber = MyDouble.ToString("F99");
             var MyParts = MyStringNumber.Split('.');
