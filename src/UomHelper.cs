@@ -62,8 +62,8 @@ namespace BrabeFen {
             // Input that reads as a positive number once the inch mark is stripped, such as "12.5"
             // or 3", is spoken as that number with " inches" appended. Only fraction forms are
             // spelled out below.
-            double g = nh.EnsureDoubleOrZero(rvVal, 4);
-            if (g > 0) return rvVal + " inches";
+            double decInches = nh.EnsureDoubleOrZero(rvVal, 4);
+            if (decInches > 0) return rvVal + " inches";
             string whole = r.Match(Inf).Groups[0].Value.Replace("-", "").Trim();
             if (whole.Length == 0)
             {
@@ -174,8 +174,7 @@ namespace BrabeFen {
             // Snaps the value to the nearest 1/denominator before splitting, so the fraction is
             // always a whole count of those parts. With 2.97 and 16: 2.97*16 = 47.52, which rounds
             // to 48, and 48/16 = 3.0, giving "3\"".
-            double warrant = Math.Round(decInches * denominator, 0) / denominator; 
-			decInches = warrant;
+            decInches = Math.Round(decInches * denominator, 0) / denominator;
             int wholenum = (int) decInches;
             double decpart = decInches - wholenum;
             string frac = Dec2Frac(decpart, denominator);
@@ -264,12 +263,12 @@ namespace BrabeFen {
 			string feet = parts[0];
 			string inches = parts[1];
 			string sixteenth = parts[2];
-			var x = new NumHelper();
+			var nh = new NumHelper();
             // Feet count 12 inches each and the last field counts sixteenths. "02-06-08" gives 24
             // + 6 + 0.5 = 30.5, the inverse of Dec2Fis.
-            double intFt = x.EnsureDoubleOrZero(feet, 4) * 12;
-            double intIn = x.EnsureDoubleOrZero(inches, 4);
-            double intSix = x.EnsureDoubleOrZero(sixteenth, 4) / 16;
+            double intFt = nh.EnsureDoubleOrZero(feet, 4) * 12;
+            double intIn = nh.EnsureDoubleOrZero(inches, 4);
+            double intSix = nh.EnsureDoubleOrZero(sixteenth, 4) / 16;
             double decInches = intFt + intIn + intSix;
             return decInches;
         }
