@@ -17,8 +17,8 @@ namespace BrabeFen
         public string GetDateUid()
         {
             var dt = DateTime.Now;
-            var strGuid = dt.Year + "-" + dt.Month + "-" + dt.Day + "-" + dt.Hour + "-" + dt.Minute + "-" + dt.Second + "-" + dt.Millisecond;
-            return strGuid;
+            var uid = dt.Year + "-" + dt.Month + "-" + dt.Day + "-" + dt.Hour + "-" + dt.Minute + "-" + dt.Second + "-" + dt.Millisecond;
+            return uid;
         }
 
         public string ToTitleCase(string title)
@@ -156,14 +156,14 @@ namespace BrabeFen
                 baseColor = Color.Lime;
             }
 
-            var baseClr = System.Drawing.ColorTranslator.ToHtml(baseColor);
+            var baseClr = ColorTranslator.ToHtml(baseColor);
 
-            var newColor = System.Drawing.ColorTranslator.FromHtml(baseClr);
+            var newColor = ColorTranslator.FromHtml(baseClr);
             var alpha = newColor == Color.Lime ? 80 : 50;
 
             newColor = Color.FromArgb(alpha, newColor.R, newColor.G, newColor.B);
 
-            var returnClr = System.Drawing.ColorTranslator.ToHtml(newColor);
+            var returnClr = ColorTranslator.ToHtml(newColor);
             return returnClr;
         }
 
